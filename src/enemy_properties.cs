@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class enemy_properties : MonoBehaviour {
+	
+	/// <summary>
+	/// Stores the spawn id handed out when this enemy is created.
+	/// </summary>
+	int my_id;
+	
+	void Start () {
+
+	}
+	
+	public void my_spawn_id( int id ){
+		my_id = id;
+	}
+	
+}
