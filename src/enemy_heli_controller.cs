@@ -76,10 +76,13 @@ public class Enemy_Heli_Controller : MonoBehaviour {
 		
 		enable_attacking ();
 		
+		// Once dropped, further hits change nothing, so the kill counts once.
+		if (health < 0)
+			return;
+		
 		health = health - (int)_damage;
 		
-		// Kill needs health below zero, so exactly 0 survives; further hits after the drop count
-		// the kill again.
+		// Kill needs health below zero, so exactly 0 survives.
 		if (health < 0) {
 			drop_sequence ();
 			GameManager.soldier_killed++;

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GameManager : MonoBehaviour {
+
+	public static int soldier_killed = 0;
+
+}

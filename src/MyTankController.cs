@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MyTankController : MonoBehaviour {
+
+	public bool alert = false;
+
+}

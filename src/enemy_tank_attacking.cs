@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class enemy_tank_attacking : MonoBehaviour {
+
+}
