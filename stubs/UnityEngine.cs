@@ -120,6 +120,7 @@ public class GameObject : Object {
 		if (destroyed) return;
 		destroyed = true;
 		EngineLoop.objects.Remove(this);
+		EngineLoop.routines.RemoveAll(r => r.owner.gameObject == this);
 		foreach (Component c in components) { c.destroyed = true; c.send("OnDestroy", null); }
 		foreach (Transform child in transform.children.ToList()) child.gameObject.destroy();
 	}
