@@ -12,11 +12,11 @@ public class enemy_movement2 : MonoBehaviour {
 	string[] states =  {"idle_state", "hit_state", "first_reaction_state", "hit_state_2"} ;
 	string current_state_name = string.Empty ;
 	array_class_of_trans wandering_class_trans;
-	int switcher = -1;
+	int wander_point_index = -1;
 	bool waiting_end_state;
 	int my_spawn_id_is =-1;
 	bool wait_for_anim_start;
-	bool is_chukanna;//checik condition
+	bool has_reacted;
 	bool is_hitted;
 	int counter;
 	bool golden_bullet_start;
@@ -99,8 +99,8 @@ public class enemy_movement2 : MonoBehaviour {
 			else if (current_state_name == states[1]) {
 				anim_controller.SetBool("being_hit",false);
 				// The first reaction plays only once per soldier.
-				if (!is_chukanna) {
-					is_chukanna = true;
+				if (!has_reacted) {
+					has_reacted = true;
 					anim_controller.SetBool("being_react",true);
 					
 					// Picks reaction 1 with a one in three chance.
@@ -123,7 +123,7 @@ public class enemy_movement2 : MonoBehaviour {
 				
 				this.enabled =false;
 				if (GetComponent<enemy_attacking_1>() != null) {
-					(GetComponent<enemy_attacking_1>()).enabled =true;
+					GetComponent<enemy_attacking_1>().enabled =true;
 					GetComponent<enemy_attacking_1>().my_spawn_id(my_spawn_id_is);
 				}
 				
@@ -136,7 +136,7 @@ public class enemy_movement2 : MonoBehaviour {
 				
 				this.enabled =false;
 				if (GetComponent<enemy_attacking_1>() != null) {
-					(GetComponent<enemy_attacking_1>()).enabled =true;
+					GetComponent<enemy_attacking_1>().enabled =true;
 					GetComponent<enemy_attacking_1>().my_spawn_id(my_spawn_id_is);
 				}
 				
@@ -165,20 +165,19 @@ public class enemy_movement2 : MonoBehaviour {
 	public void  request_for_next_pos (){
 		
 		// Needs my_spawn_id set first; the default -1 index would throw.
-		int arrya_size = wandering_class_trans.class_of_trans_array[my_spawn_id_is].trasn.Length;
-		arrya_size = arrya_size-1;
+		int last_index = wandering_class_trans.class_of_trans_array[my_spawn_id_is].trasn.Length - 1;
 		
 		// Cycles points in order, e.g. with 3 points: 0, 1, 2, 0; the first call gives 0.
-		if (switcher == arrya_size)
-			switcher = 0;
+		if (wander_point_index == last_index)
+			wander_point_index = 0;
 		
 		else
-			switcher ++;
+			wander_point_index ++;
 		
 		
-		Transform pos_received = 	wandering_class_trans.class_of_trans_array[my_spawn_id_is].trasn[switcher];
+		Transform pos_received = 	wandering_class_trans.class_of_trans_array[my_spawn_id_is].trasn[wander_point_index];
 		
-		next_pos_is(pos_received ,switcher);
+		next_pos_is(pos_received ,wander_point_index);
 		
 	}
 	
@@ -205,7 +204,7 @@ public class enemy_movement2 : MonoBehaviour {
 			wait_for_anim_start =true;
 			current_state_name = states[1];
 		}
-		else if ((anim_controller.GetFloat("mover_speed")) < 0.11f) {
+		else if (anim_controller.GetFloat("mover_speed") < 0.11f) {
 			anim_controller.SetBool("being_hit",true);
 			
 			waiting_end_state = true;
@@ -224,8 +223,8 @@ public class enemy_movement2 : MonoBehaviour {
 		if (is_normal_moving) {
 			is_normal_moving = false;
 			
-			if (!is_chukanna) {
-				is_chukanna = true;
+			if (!has_reacted) {
+				has_reacted = true;
 				anim_controller.SetBool("being_react",true);
 				
 				if (Random.Range(0,3) == 1)
@@ -242,14 +241,14 @@ public class enemy_movement2 : MonoBehaviour {
 			}
 				
 		}
-		else if ((anim_controller.GetFloat("mover_speed")) < 0.11f) {
+		else if (anim_controller.GetFloat("mover_speed") < 0.11f) {
 			anim_controller.SetFloat("mover_speed",0.2f);
 			anim_controller.SetBool("running",true);
 			anim_controller.SetBool("being_hit",false);
 			
 			this.enabled =false;
 			if (GetComponent<enemy_attacking_1>() != null) {
-				(GetComponent<enemy_attacking_1>()).enabled =true;
+				GetComponent<enemy_attacking_1>().enabled =true;
 				
 				GetComponent<enemy_attacking_1>().my_spawn_id(my_spawn_id_is);
 			}
