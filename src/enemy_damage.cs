@@ -11,7 +11,7 @@ public class enemy_damage : MonoBehaviour {
 	[HideInInspector]
 	public bool is_dead =false;
 	UnityEngine.AI.NavMeshAgent navmesh;
-	int spwn_id_is =-1;
+	int spawn_id_is =-1;
 	public GameObject blood_prefab;
 	public GameObject explosion_prefeb;
 	public GameObject health_dis_contrl;
@@ -47,10 +47,9 @@ public class enemy_damage : MonoBehaviour {
 	/// </summary>
 	public void  enable_attacking (){
 
-		GameObject[] gos;
-		gos = GameObject.FindGameObjectsWithTag("Enemy");
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 
-		foreach(GameObject go in gos)
+		foreach(GameObject go in enemies)
 		{ 
 			if(go.GetComponent<enemy_heli_attacking>())
 			{
@@ -61,10 +60,9 @@ public class enemy_damage : MonoBehaviour {
 			
 		}
 
-		GameObject[] gos2;
-		gos2 = GameObject.FindGameObjectsWithTag("enemy_soldier");
+		GameObject[] enemy_soldiers = GameObject.FindGameObjectsWithTag("enemy_soldier");
 		
-		foreach(GameObject go in gos2)
+		foreach(GameObject go in enemy_soldiers)
 		{ 
 
 			if(go.GetComponent<enemy_tank_attacking>())
@@ -95,14 +93,14 @@ public class enemy_damage : MonoBehaviour {
 
 		// Once dead, further hits are ignored, so the ragdoll, kill count and destroy run only
 		// once.
-		if((! is_dead) ) {
+		if (!is_dead) {
 				// Damage is truncated to int, so 0.9 damage does nothing; health may go far below
 				// zero, e.g. 100 - 15000 = -14900.
 				health_value -= (int)damage_done;
 				Instantiate (blood_prefab, transform.position, Quaternion.identity);		
 				health_dis_contrl.SendMessage ("change_health", health_value); 	
 
-				if ((health_value) <= 0)
+				if (health_value <= 0)
 				{
 					is_dead=true;
 					gameObject.GetComponentInChildren<Arrow_disable>().SendMessage ("disable_arrow");
