@@ -10,7 +10,7 @@ public class Enemy_Heli_Controller : MonoBehaviour {
 	public bool exclude_for_way_points= true;
 	
 	public float speed = 5f;
-	private int i=1;
+	private int way_point_index=1;
 	private int health = 100;
 	public  GameObject fire_particle;
 	public  GameObject smoke_particle;
@@ -45,20 +45,18 @@ public class Enemy_Heli_Controller : MonoBehaviour {
 		// Guard only checks this helicopter's flag; the loop sets it, so a repeat hit does not
 		// alert again.
 		if (alert == false) {		
-			GameObject[] gos;
-			gos = GameObject.FindGameObjectsWithTag("Enemy");
+			GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 			
-			foreach (GameObject go in gos) { 
+			foreach (GameObject go in enemies) { 
 				if (go.GetComponent<enemy_heli_attacking>()) {
-					(go.GetComponent<enemy_heli_attacking>()).enabled =true;
+					go.GetComponent<enemy_heli_attacking>().enabled =true;
 					go.GetComponent<Enemy_Heli_Controller>().alert =true;
 				}
 			}
 			
-			GameObject[] gos2;
-			gos2 = GameObject.FindGameObjectsWithTag("enemy_soldier");
+			GameObject[] enemy_soldiers = GameObject.FindGameObjectsWithTag("enemy_soldier");
 			
-			foreach (GameObject go in gos2) { 
+			foreach (GameObject go in enemy_soldiers) { 
 				if (go.GetComponent<enemy_tank_attacking>()) {
 					go.GetComponent<enemy_tank_attacking>().enabled =true;
 					go.GetComponent<MyTankController>().alert =true;
@@ -109,9 +107,9 @@ public class Enemy_Heli_Controller : MonoBehaviour {
 	void OnCollisionEnter (Collision collision){
 		// Only hitting water or sand destroys the falling helicopter.
 		if (collision.collider.CompareTag("water") || collision.collider.CompareTag("sand")) {
-			GameObject fire_particle_is = GetComponent<enemy_heli_attacking>().bullet_fire_pos.gameObject;
+			Transform fire_pos = GetComponent<enemy_heli_attacking>().bullet_fire_pos;
 			Instantiate(heli_debris, transform.position, transform.rotation);
-			Instantiate(explosion_prefab, fire_particle_is.transform.position, fire_particle_is.transform.rotation);
+			Instantiate(explosion_prefab, fire_pos.position, fire_pos.rotation);
 			
 			if(GameObject.FindGameObjectWithTag("interactive_sound")!=null)
 				GameObject.FindGameObjectWithTag("interactive_sound").SendMessage("barrel_shot_sound");
@@ -133,11 +131,11 @@ public class Enemy_Heli_Controller : MonoBehaviour {
 		if (can_look ) {
 			this.transform.LookAt(player.transform);
 
-			// Needs at least two waypoints; index i starts at 1 and wraps to 0.
+			// Needs at least two waypoints; the waypoint index starts at 1 and wraps to 0.
 			if (!stop_for_seconds && way_points.Length > 1) {
 				float step = speed * Time.deltaTime;
-				transform.position = Vector3.MoveTowards(transform.position, way_points[i].transform.position, step);	
-				float distance_is = Vector3.Distance(transform.position, way_points[i].transform.position );
+				transform.position = Vector3.MoveTowards(transform.position, way_points[way_point_index].transform.position, step);	
+				float distance_is = Vector3.Distance(transform.position, way_points[way_point_index].transform.position );
 				
 				
 				
@@ -155,10 +153,10 @@ public class Enemy_Heli_Controller : MonoBehaviour {
 	IEnumerator wait_and_assign () {
 		
 		yield return null;
-		i++;
+		way_point_index++;
 		
-		if (i >= way_points.Length)
-			i = 0;
+		if (way_point_index >= way_points.Length)
+			way_point_index = 0;
 		
 		stop_for_seconds = false;
 	}
