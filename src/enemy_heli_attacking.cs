@@ -17,7 +17,7 @@ public class enemy_heli_attacking : MonoBehaviour {
 	/// Starts disabled; the alarm code enables it to begin firing.
 	/// </summary>
 	void Awake (){
-		gameObject.GetComponent<enemy_heli_attacking>().enabled =false;
+		enabled =false;
 	}
 	
 	
@@ -46,21 +46,21 @@ public class enemy_heli_attacking : MonoBehaviour {
 		yield return new WaitForSeconds(random_wait_time);
 		
 		muzzle.SetActive(true);
-		choose_random_target_tank ();
+		find_player_and_camera ();
 		heli_Attack ();
 		can_shoot = true;
 		
 	}
 		
 	
-	void  choose_random_target_tank (){
+	void  find_player_and_camera (){
 		player_transform = GameObject.FindGameObjectWithTag("Player").transform;
 		cam_transform = Camera.main.transform;
 	}
 	
 	public void  heli_Attack (){
 		
-		GameObject bullet = Instantiate (bullet_prefab, bullet_fire_pos.position, Quaternion.identity) as GameObject;
+		GameObject bullet = Instantiate (bullet_prefab, bullet_fire_pos.position, Quaternion.identity);
 		enemy_bullet_mover bullet_mover_scr = bullet.GetComponent<enemy_bullet_mover>();
 	
 		sound_manager.play_fire_sound();
