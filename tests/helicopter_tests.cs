@@ -1,4 +1,4 @@
-// Jobs 6 to 9, the helicopter's, and the rules they rest on.
+// The helicopter: patrol, fire, hits and drop, crash; and the rules they rest on.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 10, the kill effect, and its one branch.
+// The kill effect and its one branch.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 1 to 5, the soldier's, and the rules they rest on.
+// The soldier: wander, react, attack, die; and the rules they rest on.
 using MLSpace;
 using UnityEngine;
 using Xunit;
